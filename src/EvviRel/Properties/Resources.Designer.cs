@@ -1,0 +1,45 @@
+namespace EvviRel.Properties
+{
+	[global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "4.0.0.0")]
+	[global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+	[global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
+	internal class Resources
+	{
+		private static global::System.Resources.ResourceManager resourceMan;
+
+		private static global::System.Globalization.CultureInfo resourceCulture;
+
+		[global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
+		internal Resources()
+		{
+		}
+
+		[global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
+		internal static global::System.Resources.ResourceManager ResourceManager
+		{
+			get
+			{
+				bool flag = object.ReferenceEquals(global::EvviRel.Properties.Resources.resourceMan, null);
+				if (flag)
+				{
+					global::System.Resources.ResourceManager resourceManager = new global::System.Resources.ResourceManager("EvviRel.Properties.Resources", typeof(global::EvviRel.Properties.Resources).Assembly);
+					global::EvviRel.Properties.Resources.resourceMan = resourceManager;
+				}
+				return global::EvviRel.Properties.Resources.resourceMan;
+			}
+		}
+
+		[global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
+		internal static global::System.Globalization.CultureInfo Culture
+		{
+			get
+			{
+				return global::EvviRel.Properties.Resources.resourceCulture;
+			}
+			set
+			{
+				global::EvviRel.Properties.Resources.resourceCulture = value;
+			}
+		}
+	}
+}
