@@ -116,7 +116,7 @@ namespace Activar_SYSALIX
                 DataSet DS = new DataSet();
                 DataSet DS2 = new DataSet();
                 MySqlConnection conn = null;
-                string myConnectionString = "Server=203.0.113.10;Database=zenlezo_Usuarios;UID=USUARIO_BD;Password=CONTRASENA_BD";
+                string myConnectionString = Settings.Default.ConnectionString;
                 //inicializamos la conexion
                 conn = new MySqlConnection(myConnectionString);
                 try
@@ -240,7 +240,7 @@ namespace Activar_SYSALIX
                                 Globales.estado = "Correcto";
                                 toolStripStatusLabel1.Text = "Finalizando";
                                 //salimos del programa
-                                Application.Exit();
+                                this.Close();
                             }
                             else
                             {//aqui si el usuario ya fue registrado se vuelve a conectar a la base para reautentificar que el usuario
@@ -334,7 +334,7 @@ namespace Activar_SYSALIX
                                     Globales.estado = "Correcto";
                                     toolStripStatusLabel1.Text = "Finalizando";
                                     //salimos del programa
-                                    Application.Exit();
+                                    this.Close();
                                 }
                                 else
                                 {
@@ -372,7 +372,7 @@ namespace Activar_SYSALIX
         //aqui cancelamos la instalacion
         private void button1_Click(object sender, EventArgs e)
         {
-            Application.Exit();
+            this.Close();
 
         }
         //aqui mandamos un correo de confirmacion donde se el expresa al ciente que ya puede instalar
