@@ -93,13 +93,17 @@ namespace Activar_SYSALIX.Tests
             });
             Assert.Equal(new[] { "La autentificacion requiere conexion a internet" }, cajas);
         }
-    
+
         [Fact]
         public void CancelarInstalacionCierraYBorraLosArchivos()
         {
             Crear("open.est");
             foreach (var archivo in Registros) Crear(archivo);
-            Ejecutar(form => Campo<Button>(form, "button1").PerformClick());
+            Ejecutar(form =>
+            {
+                Campo<Button>(form, "button1").PerformClick();
+                Assert.True(form.IsDisposed);
+            });
             Assert.Equal(new string[0], Directory.GetFiles(trabajo));
         }
 
