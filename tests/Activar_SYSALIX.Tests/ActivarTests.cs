@@ -151,7 +151,7 @@ namespace Activar_SYSALIX.Tests
         public void RegistrarSinServidorFallaLaInstalacion()
         {
             var original = Settings.Default.ConnectionString;
-            Settings.Default["ConnectionString"] = "Server=127.0.0.1;Port=1;Database=zenlezo_Usuarios;UID=USUARIO_BD;Password=CONTRASENA_BD";
+            Settings.Default["ConnectionString"] = original + ";Port=1";
             try
             {
                 var cajas = Registrar("A0001", form => { });
