@@ -399,12 +399,12 @@ namespace Activar_SYSALIX
             string dia, mes, anio;
             int diac, mesc, aniov, resultado;
 
-            dia = fechavere.Substring(0, 2);
-            mes = fechavere.Substring(3, 2);
+            mes = fechavere.Substring(0, 2);
+            dia = fechavere.Substring(3, 2);
             anio = fechavere.Substring(6, 2);
 
-            diac = Convert.ToInt16(mes);
-            mesc = Convert.ToInt16(dia);
+            diac = Convert.ToInt16(dia);
+            mesc = Convert.ToInt16(mes);
             mesc = mesc * 31;
 
             aniov = Convert.ToInt16(anio);
