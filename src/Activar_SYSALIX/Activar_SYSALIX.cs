@@ -39,7 +39,7 @@ namespace Activar_SYSALIX
         {
             InitializeComponent();
             //vinculando metodo
-            this.FormClosed += new FormClosedEventHandler(FormName_FormClosed);
+            this.FormClosed += new FormClosedEventHandler(Activar_FormClosed);
 
         }
         //este metodo se activa con la carga del formulario
@@ -414,7 +414,7 @@ namespace Activar_SYSALIX
             return resultado;
         }
         //esta funcion se ejecuta al cerrar el formulario y mueve o elimina los archivos de registro
-        void FormName_FormClosed(Object sender, FormClosedEventArgs e)
+        void Activar_FormClosed(Object sender, FormClosedEventArgs e)
         {
             toolStripStatusLabel1.Text = "Finalizando";
 
