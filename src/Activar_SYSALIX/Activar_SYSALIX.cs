@@ -95,7 +95,7 @@ namespace Activar_SYSALIX
                 //aqui iniciamos a declarar variables para recabar informacion de la maquina donde se esta corriendo la app
                 
                 string hostname = System.Net.Dns.GetHostName();
-                System.OperatingSystem x = Environment.OSVersion;
+                System.OperatingSystem so = Environment.OSVersion;
                 string pce = Environment.MachineName;
                 string ip = "?";
                 IPHostEntry host;
@@ -186,7 +186,7 @@ namespace Activar_SYSALIX
                                 w.WriteLine(resultado);
                                 w.WriteLine(usera);
                                 w.WriteLine(hostname);
-                                w.WriteLine(x.VersionString);
+                                w.WriteLine(so.VersionString);
                                 w.Close();
                                 //aqui abrimos el segundo archivo el cual contiene la fecha que tiene 
                                 //validez 
@@ -227,7 +227,7 @@ namespace Activar_SYSALIX
                                 cmd.Parameters.AddWithValue("@fechacrea", resultado);
                                 cmd.Parameters.AddWithValue("@fecha", resultado);
                                 cmd.Parameters.AddWithValue("@ip", ip);
-                                cmd.Parameters.AddWithValue("@so", System.Convert.ToString(x));
+                                cmd.Parameters.AddWithValue("@so", System.Convert.ToString(so));
                                 cmd.Parameters.AddWithValue("@pce", pce);
                                 cmd.Parameters.AddWithValue("@host", hostname);
                                 cmd.Parameters.AddWithValue("@usuario", usera);
@@ -291,7 +291,7 @@ namespace Activar_SYSALIX
                                     w.WriteLine(fechacrea);
                                     w.WriteLine(usera);
                                     w.WriteLine(hostname);
-                                    w.WriteLine(x);
+                                    w.WriteLine(so);
                                     //aquni compara fechas
                                     w.WriteLine(Convert.ToString(dfecha));
                                     w.Close();
@@ -321,7 +321,7 @@ namespace Activar_SYSALIX
                                     cmd.Parameters.AddWithValue("@fecha", resultado);
                                     cmd.Parameters.AddWithValue("@valida", valida ?? "");
                                     cmd.Parameters.AddWithValue("@ip", ip);
-                                    cmd.Parameters.AddWithValue("@so", Convert.ToString(x));
+                                    cmd.Parameters.AddWithValue("@so", Convert.ToString(so));
                                     cmd.Parameters.AddWithValue("@pce", pce);
                                     cmd.Parameters.AddWithValue("@host", hostname);
                                     cmd.Parameters.AddWithValue("@usuario", usera);
