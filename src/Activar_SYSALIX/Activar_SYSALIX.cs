@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using MySql.Data.MySqlClient;
 using System.Diagnostics;
 using System.Net;
+using System.Net.Sockets;
 using System.IO;
 using EvviRel.Properties;
 using System.Net.Mail;
@@ -103,7 +104,7 @@ namespace Activar_SYSALIX
 
                 foreach (IPAddress ipadre in host.AddressList)
                 {
-                    if (ipadre.AddressFamily.ToString() == "InterNetwork")
+                    if (ipadre.AddressFamily == AddressFamily.InterNetwork)
                     {
                         ip = ipadre.ToString();
 
