@@ -294,7 +294,7 @@ namespace Activar_SYSALIX
                                     w.WriteLine(hostname);
                                     w.WriteLine(so);
                                     //aquni compara fechas
-                                    w.WriteLine(Convert.ToString(dfecha));
+                                    w.WriteLine(dfecha);
                                     w.Close();
                                     objfilestreamws = new System.IO.FileStream("C:\\ZenleZo\\funcionesc\\data.est", FileMode.OpenOrCreate, FileAccess.Write);
                                   
