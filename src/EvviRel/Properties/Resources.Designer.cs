@@ -19,8 +19,7 @@ namespace EvviRel.Properties
 		{
 			get
 			{
-				bool flag = object.ReferenceEquals(global::EvviRel.Properties.Resources.resourceMan, null);
-				if (flag)
+				if (object.ReferenceEquals(global::EvviRel.Properties.Resources.resourceMan, null))
 				{
 					global::System.Resources.ResourceManager resourceManager = new global::System.Resources.ResourceManager("EvviRel.Properties.Resources", typeof(global::EvviRel.Properties.Resources).Assembly);
 					global::EvviRel.Properties.Resources.resourceMan = resourceManager;
